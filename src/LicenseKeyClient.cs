@@ -76,7 +76,7 @@ internal static class LicenseKeyClient
             { "ProductTitle", AppInfo.GetProductTitle() },
             { "Version", AppVersion.GetFullVersion() },
             { "ComputerName", Environment.MachineName },
-            { "MacAddress", HardwareInfo.GetMacAddress() }
+            { "MacAddress", HardwareInfo.ResolveMacAddress() }
         };
     }
 

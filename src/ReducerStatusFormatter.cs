@@ -1,4 +1,5 @@
 using GdPicture14;
+using GdPicture14.Internal.PDF.Reducer;
 using Orpalis.Globals.Localization;
 using System;
 using System.Collections.Generic;
@@ -30,41 +31,41 @@ internal static class ReducerStatusFormatter
         /// </summary>
         public static readonly Dictionary<PDFReducerProgressStatus, string> ProgressMessageKeys = new Dictionary<PDFReducerProgressStatus, string>
         {
-            { PDFReducerProgressStatus.ProcessingStarted, "message_work_start" },
-            { PDFReducerProgressStatus.FileProcessingStarted, "message_file_processing_start" },
-            { PDFReducerProgressStatus.FileProcessingEnded, "message_file_reduction_complete" },
-            { PDFReducerProgressStatus.PageProcessingStarted, "message_page_processing_start" },
-            { PDFReducerProgressStatus.WorkExit, "message_exit" },
+            { PDFReducerProgressStatus.WorkStart, "message_work_start" },
+            { PDFReducerProgressStatus.FileProcessingStart, "message_file_processing_start" },
+            { PDFReducerProgressStatus.FileReductionComplete, "message_file_reduction_complete" },
+            { PDFReducerProgressStatus.PageProcessingStart, "message_page_processing_start" },
+            { PDFReducerProgressStatus.Exit, "message_exit" },
             { PDFReducerProgressStatus.Idle, "message_idle" }
         };
 
         public static readonly Dictionary<PDFReducerWarningStatus, string> WarningMessageKeys = new Dictionary<PDFReducerWarningStatus, string>
         {
-            { PDFReducerWarningStatus.ImageReduceFailure, "message_image_extraction_failure" },
-            { PDFReducerWarningStatus.ImageResizeFailure, "message_color_detection_failure" },
-            { PDFReducerWarningStatus.ImageColorExtractionFailure, "message_image_resize_failure" },
-            { PDFReducerWarningStatus.ImagecropFailure, "message_image_crop_failure" },
-            { PDFReducerWarningStatus.ImageResolutionGetFailure, "message_image_resolution_obtention_failure" },
-            { PDFReducerWarningStatus.ImageReplaceFailure, "message_image_replacement_failure" },
-            { PDFReducerWarningStatus.MrcImageReplaceFailure, "message_mrc_image_replacement_failure" },
+            { PDFReducerWarningStatus.ImageExtractionFailure, "message_image_extraction_failure" },
+            { PDFReducerWarningStatus.ColorDetectionFailure, "message_color_detection_failure" },
+            { PDFReducerWarningStatus.ImageResizeFailure, "message_image_resize_failure" },
+            { PDFReducerWarningStatus.ImageCropFailure, "message_image_crop_failure" },
+            { PDFReducerWarningStatus.ImageResolutionObtentionFailure, "message_image_resolution_obtention_failure" },
+            { PDFReducerWarningStatus.ImageReplacementFailure, "message_image_replacement_failure" },
+            { PDFReducerWarningStatus.MRCImageReplacementFailure, "message_mrc_image_replacement_failure" },
             { PDFReducerWarningStatus.PageSelectionFailure, "message_page_selection_failure" },
-            { PDFReducerWarningStatus.FileSizeReduceFailure, "message_file_size_reduction_failure" },
-            { PDFReducerWarningStatus.ImageGetFailure, "message_image_obtention_failure" },
-            { PDFReducerWarningStatus.OriginalFileDeleteFailure, "message_original_file_deletion_failure" },
+            { PDFReducerWarningStatus.FileSizeReductionFailure, "message_file_size_reduction_failure" },
+            { PDFReducerWarningStatus.ImageObtentionFailure, "message_image_obtention_failure" },
+            { PDFReducerWarningStatus.OriginalFileDeletionFailure, "message_original_file_deletion_failure" },
             { PDFReducerWarningStatus.BlankPagesRemovalFailure, "message_blank_page_removal_failure" }
         };
 
         public static readonly Dictionary<PDFReducerErrorStatus, string> ErrorMessageKeys = new Dictionary<PDFReducerErrorStatus, string>
         {
-            { PDFReducerErrorStatus.GetImageCountFailure, "message_get_page_image_count_failure" },
-            { PDFReducerErrorStatus.MrcPostOperationsFailure, "message_mrc_post_operations_failure" },
-            { PDFReducerErrorStatus.ConversionFailure, "message_page_conversion_failure" },
-            { PDFReducerErrorStatus.DirectoryCreateFailure, "message_directory_creation_failure" },
-            { PDFReducerErrorStatus.OpenFailure, "message_file_opening_failure" },
-            { PDFReducerErrorStatus.OverwriteFailure, "message_file_overwrite_failure" },
-            { PDFReducerErrorStatus.SaveFailure, "message_file_save_failure" },
-            { PDFReducerErrorStatus.CopyFailure, "message_file_copy_failure" },
-            { PDFReducerErrorStatus.EncryptionError, "message_document_encrypted_failure" },
+            { PDFReducerErrorStatus.GetPageImagesCount, "message_get_page_image_count_failure" },
+            { PDFReducerErrorStatus.MRCPostOperationsFailure, "message_mrc_post_operations_failure" },
+            { PDFReducerErrorStatus.PageConversionFailure, "message_page_conversion_failure" },
+            { PDFReducerErrorStatus.DirectoryCreationFailure, "message_directory_creation_failure" },
+            { PDFReducerErrorStatus.FileOpeningFailure, "message_file_opening_failure" },
+            { PDFReducerErrorStatus.FileOverwriteFailure, "message_file_overwrite_failure" },
+            { PDFReducerErrorStatus.FileSaveFailure, "message_file_save_failure" },
+            { PDFReducerErrorStatus.FileCopyFailure, "message_file_copy_failure" },
+            { PDFReducerErrorStatus.DocumentEncrypted, "message_document_encrypted_failure" },
             { PDFReducerErrorStatus.UnexpectedError, "message_unexpected_error_failure" }
         };
     }
@@ -89,8 +90,8 @@ internal static class ReducerStatusFormatter
         }
         else
         {
-            result = result.Replace(AppContext.orpalisLocalizer_0.GetString("message_status", AppContext.applicationConfiguration_0.LanguageForLocalization), string.Empty);
-            result = result.Replace(AppContext.orpalisLocalizer_0.GetString("message_exception_message", AppContext.applicationConfiguration_0.LanguageForLocalization), string.Empty);
+            result = result.Replace(AppContext.Localizer.GetString("message_status", AppContext.Configuration.LanguageForLocalization), string.Empty);
+            result = result.Replace(AppContext.Localizer.GetString("message_exception_message", AppContext.Configuration.LanguageForLocalization), string.Empty);
         }
         return result;
     }
@@ -105,16 +106,16 @@ internal static class ReducerStatusFormatter
     {
         // The localized template is looked up in the configured language, then its tokens are
         // filled.
-        return ReplaceTokens(AppContext.orpalisLocalizer_0.GetString(StatusMessageKeys.ProgressMessageKeys[state.ProgressStatus], AppContext.applicationConfiguration_0.LanguageForLocalization), state);
+        return ReplaceTokens(AppContext.Localizer.GetString(StatusMessageKeys.ProgressMessageKeys[state.ProgressStatus], AppContext.Configuration.LanguageForLocalization), state);
     }
 
     public static string GetWarningMessage(PDFReducerWorkerState state)
     {
-        return ReplaceTokens(AppContext.orpalisLocalizer_0.GetString(StatusMessageKeys.WarningMessageKeys[state.WarningStatus], AppContext.applicationConfiguration_0.LanguageForLocalization), state);
+        return ReplaceTokens(AppContext.Localizer.GetString(StatusMessageKeys.WarningMessageKeys[state.WarningStatus], AppContext.Configuration.LanguageForLocalization), state);
     }
 
     public static string GetErrorMessage(PDFReducerWorkerState state)
     {
-        return ReplaceTokens(AppContext.orpalisLocalizer_0.GetString(StatusMessageKeys.ErrorMessageKeys[state.ErrorStatus], AppContext.applicationConfiguration_0.LanguageForLocalization), state);
+        return ReplaceTokens(AppContext.Localizer.GetString(StatusMessageKeys.ErrorMessageKeys[state.ErrorStatus], AppContext.Configuration.LanguageForLocalization), state);
     }
 }

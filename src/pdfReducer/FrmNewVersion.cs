@@ -39,13 +39,13 @@ namespace pdfReducer
 
 		private void ApplyLocalization()
 		{
-			Text = AppContext.LabelLocalizer.GetString("label_frmNewVersion", AppContext.Configuration.LanguageForLocalization);
-			lkChangeLog.Text = AppContext.LabelLocalizer.GetString("label_lkChangeLog", AppContext.Configuration.LanguageForLocalization);
-			btnGoToDownloadPage.Text = AppContext.LabelLocalizer.GetString("label_btnGoToDownloadPage", AppContext.Configuration.LanguageForLocalization);
-			btnNotNow.Text = AppContext.LabelLocalizer.GetString("label_btnNotNow", AppContext.Configuration.LanguageForLocalization);
-			btnUpdateNow.Text = AppContext.LabelLocalizer.GetString("label_btnUpdateNow", AppContext.Configuration.LanguageForLocalization);
-			chkAutoCheckVersion.Text = AppContext.LabelLocalizer.GetString("label_chkAutoCheckVersion", AppContext.Configuration.LanguageForLocalization);
-			txtNewVersion.Text = AppContext.LabelLocalizer.GetString("label_txtNewVersion", AppContext.Configuration.LanguageForLocalization);
+			Text = AppContext.Localizer.GetString("label_frmNewVersion", AppContext.Configuration.LanguageForLocalization);
+			lkChangeLog.Text = AppContext.Localizer.GetString("label_lkChangeLog", AppContext.Configuration.LanguageForLocalization);
+			btnGoToDownloadPage.Text = AppContext.Localizer.GetString("label_btnGoToDownloadPage", AppContext.Configuration.LanguageForLocalization);
+			btnNotNow.Text = AppContext.Localizer.GetString("label_btnNotNow", AppContext.Configuration.LanguageForLocalization);
+			btnUpdateNow.Text = AppContext.Localizer.GetString("label_btnUpdateNow", AppContext.Configuration.LanguageForLocalization);
+			chkAutoCheckVersion.Text = AppContext.Localizer.GetString("label_chkAutoCheckVersion", AppContext.Configuration.LanguageForLocalization);
+			txtNewVersion.Text = AppContext.Localizer.GetString("label_txtNewVersion", AppContext.Configuration.LanguageForLocalization);
 		}
 
 		private void frmNewVersion_Load(object sender, EventArgs e)
@@ -82,7 +82,7 @@ namespace pdfReducer
 			btnNotNow.Enabled = false;
 			btnUpdateNow.Enabled = false;
 			progressBar1.Visible = true;
-			txtNewVersion.Text = AppContext.MessageLocalizer.GetString("downloadInProgress", AppContext.Configuration.LanguageForLocalization);
+			txtNewVersion.Text = AppContext.Localizer.GetString("downloadInProgress", AppContext.Configuration.LanguageForLocalization);
 			WebClient webClient = new WebClient();
 			webClient.DownloadProgressChanged += OnDownloadProgressChanged;
 			webClient.DownloadFileCompleted += OnDownloadFileCompleted;
@@ -114,7 +114,7 @@ namespace pdfReducer
 			if (downloadSucceeded)
 			{
 				AppInfo.UpdateInstallerPath = downloadedInstallerPath;
-				if (MessageBox.Show(AppContext.MessageLocalizer.GetString("updateReady", AppContext.Configuration.LanguageForLocalization), AppContext.MessageLocalizer.GetString("updateReadyTitle", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+				if (MessageBox.Show(AppContext.Localizer.GetString("updateReady", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("updateReadyTitle", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
 				{
 					AppInfo.InstallUpdateOnExit = true;
 					Close();
@@ -122,7 +122,7 @@ namespace pdfReducer
 			}
 			else
 			{
-				MessageBox.Show(AppContext.MessageLocalizer.GetString("downloadFailed", AppContext.Configuration.LanguageForLocalization), AppContext.MessageLocalizer.GetString("downloadFailedTitle", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(AppContext.Localizer.GetString("downloadFailed", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("downloadFailedTitle", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 

@@ -34,7 +34,7 @@ namespace pdfReducer
 
 		private void ApplyLocalization()
 		{
-			this.lbBasedOnGdPicture.Text = AppContext.FormsLocalizer.GetString("label_basedOnGdPicture", AppContext.Configuration.LanguageForLocalization);
+			this.lbBasedOnGdPicture.Text = AppContext.Localizer.GetString("label_basedOnGdPicture", AppContext.Configuration.LanguageForLocalization);
 		}
 
 		private void button1_Click(object sender, EventArgs e)

@@ -58,13 +58,13 @@ public class frmEvalRequest : Form
 
 	private void ApplyLocalization()
 	{
-		Text = AppContext.FormLocalizer.GetString("label_frmEvaluation", AppContext.Configuration.LanguageForLocalization);
-		lbName.Text = AppContext.FormLocalizer.GetString("label_lbYourName", AppContext.Configuration.LanguageForLocalization);
-		lbEmail.Text = AppContext.FormLocalizer.GetString("label_lbYourEmail", AppContext.Configuration.LanguageForLocalization);
-		lbRegisterKey.Text = AppContext.FormLocalizer.GetString("label_lbRegisterKey", AppContext.Configuration.LanguageForLocalization);
-		lbTrialInfo.Text = AppContext.FormLocalizer.GetString("label_lbTrialInfo", AppContext.Configuration.LanguageForLocalization);
-		btSubmit.Text = AppContext.FormLocalizer.GetString("label_btSubmit", AppContext.Configuration.LanguageForLocalization);
-		btRegister.Text = AppContext.FormLocalizer.GetString("label_registerToolStripMenuItem", AppContext.Configuration.LanguageForLocalization);
+		Text = AppContext.Localizer.GetString("label_frmEvaluation", AppContext.Configuration.LanguageForLocalization);
+		lbName.Text = AppContext.Localizer.GetString("label_lbYourName", AppContext.Configuration.LanguageForLocalization);
+		lbEmail.Text = AppContext.Localizer.GetString("label_lbYourEmail", AppContext.Configuration.LanguageForLocalization);
+		lbRegisterKey.Text = AppContext.Localizer.GetString("label_lbRegisterKey", AppContext.Configuration.LanguageForLocalization);
+		lbTrialInfo.Text = AppContext.Localizer.GetString("label_lbTrialInfo", AppContext.Configuration.LanguageForLocalization);
+		btSubmit.Text = AppContext.Localizer.GetString("label_btSubmit", AppContext.Configuration.LanguageForLocalization);
+		btRegister.Text = AppContext.Localizer.GetString("label_registerToolStripMenuItem", AppContext.Configuration.LanguageForLocalization);
 	}
 
 	private async void btRegister_Click(object sender, EventArgs e)
@@ -72,7 +72,7 @@ public class frmEvalRequest : Form
 		string key = txtKey.Text.Trim().Replace("-", "");
 		if (string.IsNullOrWhiteSpace(key))
 		{
-			MessageBox.Show(AppContext.MessageLocalizer.GetString("message_enterKey", AppContext.Configuration.LanguageForLocalization), AppContext.MessageLocalizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			MessageBox.Show(AppContext.Localizer.GetString("message_enterKey", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return;
 		}
 		LicenseManager.LicenseResult result = LicenseManager.ValidateLicenseBasic(key);
@@ -83,7 +83,7 @@ public class frmEvalRequest : Form
 		}
 		else if (result.GetNotPermanent())
 		{
-			MessageBox.Show(AppContext.MessageLocalizer.GetString("message_licenseKeyInvalid", AppContext.Configuration.LanguageForLocalization), AppContext.MessageLocalizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			MessageBox.Show(AppContext.Localizer.GetString("message_licenseKeyInvalid", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 		}
 		else
 		{

@@ -40,9 +40,9 @@ namespace pdfReducer
 
 		private void ApplyLocalization()
 		{
-			this.Text = AppContext.FormsLocalizer.GetString("label_frmFreeNag", AppContext.Configuration.LanguageForLocalization);
-			this.txtFreeVersionLimitation.Text = AppContext.FormsLocalizer.GetString("label_txtFreeVersionLimitation", AppContext.Configuration.LanguageForLocalization);
-			this.btBuyProVersion.Text = AppContext.FormsLocalizer.GetString("label_btBuyProVersion", AppContext.Configuration.LanguageForLocalization);
+			this.Text = AppContext.Localizer.GetString("label_frmFreeNag", AppContext.Configuration.LanguageForLocalization);
+			this.txtFreeVersionLimitation.Text = AppContext.Localizer.GetString("label_txtFreeVersionLimitation", AppContext.Configuration.LanguageForLocalization);
+			this.btBuyProVersion.Text = AppContext.Localizer.GetString("label_btBuyProVersion", AppContext.Configuration.LanguageForLocalization);
 		}
 
 		private void button1_Click(object sender, EventArgs e)
@@ -84,7 +84,7 @@ namespace pdfReducer
 
 		private void UpdateCountdownText()
 		{
-			this.button1.Text = AppContext.FormsLocalizer.GetString("label_PleaseWait", AppContext.Configuration.LanguageForLocalization) + this.remainingSeconds.ToString() + " sec.";
+			this.button1.Text = AppContext.Localizer.GetString("label_PleaseWait", AppContext.Configuration.LanguageForLocalization) + this.remainingSeconds.ToString() + " sec.";
 		}
 
 		private void pbFacebook_Click(object sender, EventArgs e)

@@ -30,17 +30,17 @@ namespace pdfReducer
         /// </summary>
         private void setLocalizedLabels()
         {
-            this.Text = AppContext.LabelLocalizer.GetString("label_frmLicenseInformation", AppContext.Configuration.LanguageForLocalization);
-            lbLicenseKey.Text = AppContext.LabelLocalizer.GetString("label_lbLicenseKey", AppContext.Configuration.LanguageForLocalization);
-            lbBoundTo.Text = AppContext.LabelLocalizer.GetString("label_lbBoundTo", AppContext.Configuration.LanguageForLocalization);
-            lbLicenseStatus.Text = AppContext.LabelLocalizer.GetString("label_lbLicenseStatus", AppContext.Configuration.LanguageForLocalization);
-            lbLicenseType.Text = AppContext.LabelLocalizer.GetString("label_lbLicenseType", AppContext.Configuration.LanguageForLocalization);
-            lbExpiration.Text = AppContext.LabelLocalizer.GetString("label_lbExpiration", AppContext.Configuration.LanguageForLocalization);
-            lbActivationKey.Text = AppContext.LabelLocalizer.GetString("label_lbActivationKey", AppContext.Configuration.LanguageForLocalization);
-            lbActivations.Text = AppContext.LabelLocalizer.GetString("label_lbActivations", AppContext.Configuration.LanguageForLocalization);
-            llbRefreshInfo.Text = AppContext.LabelLocalizer.GetString("label_llbRefreshInfo", AppContext.Configuration.LanguageForLocalization);
-            btDeregister.Text = AppContext.LabelLocalizer.GetString("label_btDeregister", AppContext.Configuration.LanguageForLocalization);
-            btUpdateLicense.Text = AppContext.LabelLocalizer.GetString("label_btUpdateLicense", AppContext.Configuration.LanguageForLocalization);
+            this.Text = AppContext.Localizer.GetString("label_frmLicenseInformation", AppContext.Configuration.LanguageForLocalization);
+            lbLicenseKey.Text = AppContext.Localizer.GetString("label_lbLicenseKey", AppContext.Configuration.LanguageForLocalization);
+            lbBoundTo.Text = AppContext.Localizer.GetString("label_lbBoundTo", AppContext.Configuration.LanguageForLocalization);
+            lbLicenseStatus.Text = AppContext.Localizer.GetString("label_lbLicenseStatus", AppContext.Configuration.LanguageForLocalization);
+            lbLicenseType.Text = AppContext.Localizer.GetString("label_lbLicenseType", AppContext.Configuration.LanguageForLocalization);
+            lbExpiration.Text = AppContext.Localizer.GetString("label_lbExpiration", AppContext.Configuration.LanguageForLocalization);
+            lbActivationKey.Text = AppContext.Localizer.GetString("label_lbActivationKey", AppContext.Configuration.LanguageForLocalization);
+            lbActivations.Text = AppContext.Localizer.GetString("label_lbActivations", AppContext.Configuration.LanguageForLocalization);
+            llbRefreshInfo.Text = AppContext.Localizer.GetString("label_llbRefreshInfo", AppContext.Configuration.LanguageForLocalization);
+            btDeregister.Text = AppContext.Localizer.GetString("label_btDeregister", AppContext.Configuration.LanguageForLocalization);
+            btUpdateLicense.Text = AppContext.Localizer.GetString("label_btUpdateLicense", AppContext.Configuration.LanguageForLocalization);
 
         }
 
@@ -55,7 +55,7 @@ namespace pdfReducer
             // and deregister. The other fields keep their designer defaults.
             if (string.IsNullOrWhiteSpace(licenseKey))
             {
-                this.txtLicenseStatus.Text = string.Format(AppContext.MessageLocalizer.GetString("message_NoLicenseKey", AppContext.Configuration.LanguageForLocalization), string.Format(AppContext.MessageLocalizer.GetString("message_UpdateLicense", AppContext.Configuration.LanguageForLocalization)));
+                this.txtLicenseStatus.Text = string.Format(AppContext.Localizer.GetString("message_NoLicenseKey", AppContext.Configuration.LanguageForLocalization), string.Format(AppContext.Localizer.GetString("message_UpdateLicense", AppContext.Configuration.LanguageForLocalization)));
                 llbRefreshInfo.Enabled = false;
                 btDeregister.Enabled = false;
                 return;
@@ -83,7 +83,7 @@ namespace pdfReducer
         private async Task btnDeregister()
         {
 
-            if (MessageBox.Show(string.Format(AppContext.MessageLocalizer.GetString("message_DeregisterCurrentKey", AppContext.Configuration.LanguageForLocalization)), string.Format(AppContext.MessageLocalizer.GetString("Confirmation", AppContext.Configuration.LanguageForLocalization)), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+            if (MessageBox.Show(string.Format(AppContext.Localizer.GetString("message_DeregisterCurrentKey", AppContext.Configuration.LanguageForLocalization)), string.Format(AppContext.Localizer.GetString("Confirmation", AppContext.Configuration.LanguageForLocalization)), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             {
                 return;
             }
@@ -97,7 +97,7 @@ namespace pdfReducer
 
                 if (string.IsNullOrWhiteSpace(licenseKey))
                 {
-                    MessageBox.Show(string.Format(AppContext.MessageLocalizer.GetString("message_NoLicenseToDeregister", AppContext.Configuration.LanguageForLocalization)), AppContext.MessageLocalizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(string.Format(AppContext.Localizer.GetString("message_NoLicenseToDeregister", AppContext.Configuration.LanguageForLocalization)), AppContext.Localizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
 
@@ -133,8 +133,8 @@ namespace pdfReducer
                         {
                             processDeregisteredLicense(licenseKey);
                             LicenseManager.RegisterLicenseKey("");
-                            AppInfo.UpdateLicenseData(false);
-                            AppInfo.UpdateLicenseStatus(AppInfo.StateChange.Unregistered);
+                            AppInfo.RefreshLicenseState(false);
+                            AppInfo.SetEdition(AppInfo.StateChange.Unregistered);
                         }
                         else
                         {
@@ -160,14 +160,14 @@ namespace pdfReducer
                 // so the message can end in an empty line when no exception occurred.
                 if (isDeregisterSuccessful == false)
                 {
-                    MessageBox.Show(string.Format(AppContext.MessageLocalizer.GetString("message_DeregisterFailed", AppContext.Configuration.LanguageForLocalization)) + Environment.NewLine + DeregisterError, AppContext.MessageLocalizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(string.Format(AppContext.Localizer.GetString("message_DeregisterFailed", AppContext.Configuration.LanguageForLocalization)) + Environment.NewLine + DeregisterError, AppContext.Localizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
             catch (Exception)
             {
                 string deregisterError = "";
 
-                MessageBox.Show(string.Format(AppContext.MessageLocalizer.GetString("message_DeregisterFailedCheckInternet", AppContext.Configuration.LanguageForLocalization)) + deregisterError, AppContext.MessageLocalizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(string.Format(AppContext.Localizer.GetString("message_DeregisterFailedCheckInternet", AppContext.Configuration.LanguageForLocalization)) + deregisterError, AppContext.Localizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -189,7 +189,7 @@ namespace pdfReducer
             // This runs after updateDisplay, so the checks there against CurrentLicenseStatus
             // still see the previous value.
             AppInfo.CurrentLicenseStatus = LicenseManager.LicenseStatus.Registered;
-            AppInfo.UpdateLicenseData(false);
+            AppInfo.RefreshLicenseState(false);
         }
 
         /// <summary>
@@ -212,19 +212,19 @@ namespace pdfReducer
             // returns. Update stays available and deregister is turned off.
             if (state.GetActivated() && state.GetEvaluationLock() == true)
             {
-                txtLicenseStatus.Text = string.Format(AppContext.MessageLocalizer.GetString("Expired", AppContext.Configuration.LanguageForLocalization));
+                txtLicenseStatus.Text = string.Format(AppContext.Localizer.GetString("Expired", AppContext.Configuration.LanguageForLocalization));
                 txtLicenseStatus.ForeColor = Color.Red;
                 btUpdateLicense.Enabled = true;
                 btDeregister.Enabled = false;
             }
             else if (state.GetValid() && AppInfo.CurrentLicenseStatus != LicenseManager.LicenseStatus.Expired)
             {
-                txtLicenseStatus.Text = string.Format(AppContext.MessageLocalizer.GetString("Valid", AppContext.Configuration.LanguageForLocalization));
+                txtLicenseStatus.Text = string.Format(AppContext.Localizer.GetString("Valid", AppContext.Configuration.LanguageForLocalization));
                 txtLicenseStatus.ForeColor = Color.Green;
             }
             else
             {
-                txtLicenseStatus.Text = string.Format(AppContext.MessageLocalizer.GetString("Invalid", AppContext.Configuration.LanguageForLocalization));
+                txtLicenseStatus.Text = string.Format(AppContext.Localizer.GetString("Invalid", AppContext.Configuration.LanguageForLocalization));
                 txtLicenseStatus.ForeColor = Color.Red;
                 btDeregister.Enabled = false;
             }
@@ -237,7 +237,7 @@ namespace pdfReducer
                 if (state.GetActivated())
                 {
                     allow = true;
-                    txtLicenseType.Text = string.Format(AppContext.MessageLocalizer.GetString("Evaluation", AppContext.Configuration.LanguageForLocalization));
+                    txtLicenseType.Text = string.Format(AppContext.Localizer.GetString("Evaluation", AppContext.Configuration.LanguageForLocalization));
                     txtExpiration.Text = state.GetExpiryDate().ToString("dd MMM yyyy");
                     llbRefreshInfo.Enabled = false;
                     txtActivationKey.Text = "N/A";
@@ -247,8 +247,8 @@ namespace pdfReducer
                 else
                 {
                     allow = false;
-                    txtLicenseType.Text = AppContext.LabelLocalizer.GetString("label_txtPermanent", AppContext.Configuration.LanguageForLocalization);
-                    txtExpiration.Text = AppContext.LabelLocalizer.GetString("label_txtNeverExpires", AppContext.Configuration.LanguageForLocalization);
+                    txtLicenseType.Text = AppContext.Localizer.GetString("label_txtPermanent", AppContext.Configuration.LanguageForLocalization);
+                    txtExpiration.Text = AppContext.Localizer.GetString("label_txtNeverExpires", AppContext.Configuration.LanguageForLocalization);
                     llbRefreshInfo.Enabled = true;
                     txtActivationKey.Text = "";
                     txtActivations.Text = "";
@@ -271,7 +271,7 @@ namespace pdfReducer
             // refresh and deregister.
             if (state.GetDeregistered())
             {
-                txtLicenseType.Text += " (" + AppContext.LabelLocalizer.GetString("label_txtDeregistered", AppContext.Configuration.LanguageForLocalization) + ")";
+                txtLicenseType.Text += " (" + AppContext.Localizer.GetString("label_txtDeregistered", AppContext.Configuration.LanguageForLocalization) + ")";
                 txtExpiration.Text = "N/A";
                 llbRefreshInfo.Enabled = false;
                 txtActivationKey.Text = "N/A";
@@ -314,7 +314,7 @@ namespace pdfReducer
 
                     // The localized format string takes the active count as {0} and the maximum as
                     // {1}.
-                    txtActivations.Text = string.Format(AppContext.MessageLocalizer.GetString("message_ActivationsCount", AppContext.Configuration.LanguageForLocalization), activationInfo.ActiveActivations.ToString(), activationInfo.MaxAllowedActivations.ToString());
+                    txtActivations.Text = string.Format(AppContext.Localizer.GetString("message_ActivationsCount", AppContext.Configuration.LanguageForLocalization), activationInfo.ActiveActivations.ToString(), activationInfo.MaxAllowedActivations.ToString());
                 }
                 finally
                 {
@@ -323,7 +323,7 @@ namespace pdfReducer
             }
             catch
             {
-                MessageBox.Show(AppContext.MessageLocalizer.GetString("message_RetrieveActivationInfoFailed", AppContext.Configuration.LanguageForLocalization) + " " + AppContext.MessageLocalizer.GetString("message_CheckInternetConnection", AppContext.Configuration.LanguageForLocalization), AppContext.MessageLocalizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(AppContext.Localizer.GetString("message_RetrieveActivationInfoFailed", AppContext.Configuration.LanguageForLocalization) + " " + AppContext.Localizer.GetString("message_CheckInternetConnection", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
        }
 

@@ -38,13 +38,13 @@ public class frmNewMajorVersion : Form
 
 	private void ApplyLocalization()
 	{
-		Text = AppContext.FormLocalizer.GetString("label_frmNewMajorVersion", AppContext.Configuration.LanguageForLocalization);
-		lkChangeLog.Text = AppContext.FormLocalizer.GetString("label_lkChangeLog", AppContext.Configuration.LanguageForLocalization);
-		btnGoToDownloadPage.Text = AppContext.FormLocalizer.GetString("label_btnGoToDownloadPage", AppContext.Configuration.LanguageForLocalization);
-		btnNotNow.Text = AppContext.FormLocalizer.GetString("label_btnNotNow", AppContext.Configuration.LanguageForLocalization);
-		btnUpdateNow.Text = AppContext.FormLocalizer.GetString("label_btnDownloadNewMajor", AppContext.Configuration.LanguageForLocalization);
-		chkAutoCheckVersion.Text = AppContext.FormLocalizer.GetString("label_chkAutoCheckVersion", AppContext.Configuration.LanguageForLocalization);
-		txtNewVersion.Text = AppContext.FormLocalizer.GetString("label_txtNewVersion", AppContext.Configuration.LanguageForLocalization);
+		Text = AppContext.Localizer.GetString("label_frmNewMajorVersion", AppContext.Configuration.LanguageForLocalization);
+		lkChangeLog.Text = AppContext.Localizer.GetString("label_lkChangeLog", AppContext.Configuration.LanguageForLocalization);
+		btnGoToDownloadPage.Text = AppContext.Localizer.GetString("label_btnGoToDownloadPage", AppContext.Configuration.LanguageForLocalization);
+		btnNotNow.Text = AppContext.Localizer.GetString("label_btnNotNow", AppContext.Configuration.LanguageForLocalization);
+		btnUpdateNow.Text = AppContext.Localizer.GetString("label_btnDownloadNewMajor", AppContext.Configuration.LanguageForLocalization);
+		chkAutoCheckVersion.Text = AppContext.Localizer.GetString("label_chkAutoCheckVersion", AppContext.Configuration.LanguageForLocalization);
+		txtNewVersion.Text = AppContext.Localizer.GetString("label_txtNewVersion", AppContext.Configuration.LanguageForLocalization);
 	}
 
 	private void frmNewMajorVersion_Load(object sender, EventArgs e)
@@ -77,13 +77,13 @@ public class frmNewMajorVersion : Form
 
 	private void btnUpdateNow_Click(object sender, EventArgs e)
 	{
-		if (MessageBox.Show(AppContext.MessageLocalizer.GetString("majorInstallInfo", AppContext.Configuration.LanguageForLocalization), AppContext.MessageLocalizer.GetString("majorInstallInfoTitle", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+		if (MessageBox.Show(AppContext.Localizer.GetString("majorInstallInfo", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("majorInstallInfoTitle", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
 		{
 			btnGoToDownloadPage.Enabled = false;
 			btnNotNow.Enabled = false;
 			btnUpdateNow.Enabled = false;
 			progressBar1.Visible = true;
-			txtNewVersion.Text = AppContext.MessageLocalizer.GetString("downloadInProgress", AppContext.Configuration.LanguageForLocalization);
+			txtNewVersion.Text = AppContext.Localizer.GetString("downloadInProgress", AppContext.Configuration.LanguageForLocalization);
 			WebClient webClient = new WebClient();
 			webClient.DownloadProgressChanged += WebClient_DownloadProgressChanged;
 			webClient.DownloadFileCompleted += WebClient_DownloadFileCompleted;
@@ -116,15 +116,15 @@ public class frmNewMajorVersion : Form
 		if (downloadSucceeded)
 		{
 			AppInfo.UpdateInstallerPath = installerPath;
-			if (MessageBox.Show(AppContext.MessageLocalizer.GetString("updateReady", AppContext.Configuration.LanguageForLocalization), AppContext.MessageLocalizer.GetString("updateReadyTitle", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+			if (MessageBox.Show(AppContext.Localizer.GetString("updateReady", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("updateReadyTitle", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
 			{
-				AppInfo.InstallUpdateOnClose = true;
+				AppInfo.InstallUpdateOnExit = true;
 				Close();
 			}
 		}
 		else
 		{
-			MessageBox.Show(AppContext.MessageLocalizer.GetString("downloadFailed", AppContext.Configuration.LanguageForLocalization), AppContext.MessageLocalizer.GetString("downloadFailedTitle", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			MessageBox.Show(AppContext.Localizer.GetString("downloadFailed", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("downloadFailedTitle", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 		}
 	}
 

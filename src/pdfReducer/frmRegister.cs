@@ -61,9 +61,9 @@ namespace pdfReducer
 
 		private void ApplyLocalization()
 		{
-			this.Text = AppContext.FormsLocalizer.GetString("label_frmRegister", AppContext.Configuration.LanguageForLocalization);
-			this.btRegister.Text = AppContext.FormsLocalizer.GetString("label_btRegister", AppContext.Configuration.LanguageForLocalization);
-			this.lbLicenseKey.Text = AppContext.FormsLocalizer.GetString("label_lbLicenseKey", AppContext.Configuration.LanguageForLocalization);
+			this.Text = AppContext.Localizer.GetString("label_frmRegister", AppContext.Configuration.LanguageForLocalization);
+			this.btRegister.Text = AppContext.Localizer.GetString("label_btRegister", AppContext.Configuration.LanguageForLocalization);
+			this.lbLicenseKey.Text = AppContext.Localizer.GetString("label_lbLicenseKey", AppContext.Configuration.LanguageForLocalization);
 		}
 
 		private async void btRegister_Click(object sender, EventArgs e)
@@ -73,7 +73,7 @@ namespace pdfReducer
             string regKey = this.txtLicenseKey.Text.Trim().Replace("-", "");
 			if (string.IsNullOrWhiteSpace(regKey))
 			{
-				MessageBox.Show(AppContext.MessagesLocalizer.GetString("message_enterKey", AppContext.Configuration.LanguageForLocalization), AppContext.MessagesLocalizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(AppContext.Localizer.GetString("message_enterKey", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
 
@@ -82,7 +82,7 @@ namespace pdfReducer
 			// Check whether key is legit
 			if (!licenseInfo.GetValid())
             {
-				MessageBox.Show(AppContext.MessagesLocalizer.GetString("message_licenseKeyInvalid", AppContext.Configuration.LanguageForLocalization), AppContext.MessagesLocalizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(AppContext.Localizer.GetString("message_licenseKeyInvalid", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
             // Trial keys are activated; every other valid key goes to the trial-update path or to
@@ -105,7 +105,7 @@ namespace pdfReducer
 						// sees a failure message and nothing is sent.
 						if (string.IsNullOrWhiteSpace(LicenseManager.GetPendingLicenseKey()))
 						{
-							MessageBox.Show(AppContext.MessagesLocalizer.GetString("message_FailedUpdateLicense", AppContext.Configuration.LanguageForLocalization), AppContext.MessagesLocalizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+							MessageBox.Show(AppContext.Localizer.GetString("message_FailedUpdateLicense", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 							return;
 						}
 
@@ -115,7 +115,7 @@ namespace pdfReducer
 					}
 					else
 					{
-						MessageBox.Show(AppContext.MessagesLocalizer.GetString("message_licenseKeyInvalid", AppContext.Configuration.LanguageForLocalization), AppContext.MessagesLocalizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						MessageBox.Show(AppContext.Localizer.GetString("message_licenseKeyInvalid", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("PDFReducerError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					}
 				}
 				else

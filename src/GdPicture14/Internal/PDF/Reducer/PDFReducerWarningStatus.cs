@@ -16,6 +16,7 @@ namespace GdPicture14.Internal.PDF.Reducer
 		PageSelectionFailure,
 		ImageObtentionFailure,
 		FileSizeReductionFailure,
-		OriginalFileDeletionFailure
+		OriginalFileDeletionFailure,
+		BlankPagesRemovalFailure
 	}
 }
