@@ -3,6 +3,7 @@ using pdfReducer.Common.Exceptions;
 using pdfReducer.LicenseApi;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -12,7 +13,7 @@ internal static class LicenseKeyClient
     private static readonly string BaseUrl;
     static LicenseKeyClient()
     {
-        BaseUrl = "https://licensing.vendor.example/api/pdfreducerlicensing/licensekey/";
+        BaseUrl = ConfigurationManager.AppSettings["LicenseServerUrl"] ?? "https://licensing.vendor.example/api/pdfreducerlicensing/licensekey/";
         ApiHelper.InitializeClient();
     }
 

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -11,22 +10,16 @@ namespace pdfReducer.Tests
 		[Fact]
 		public void StartupCheckRefusesAKeyInLicenseTxtWithoutOpeningADialog()
 		{
-			// The same path that the code reads: under xunit the folder has no trailing separator.
-			string licenseFile = AppDomain.CurrentDomain.BaseDirectory + "license.txt";
-			File.WriteAllText(licenseFile, "ABCD-EFGH-IJKL-MNOP\n");
-			try
+			Gui.Run(() =>
 			{
+				using (new LicenceFiles("ABCD-EFGH-IJKL-MNOP\n"))
 				using (DialogCloser closer = new DialogCloser())
 				{
 					Assert.Equal(LicenseManager.LicenseStatus.Invalid, LicenseManager.LoadLicenseStatus());
 					Assert.Equal("ABCD-EFGH-IJKL-MNOP", LicenseManager.GetPendingLicenseKey());
 					Assert.Empty(closer.Seen);
 				}
-			}
-			finally
-			{
-				File.Delete(licenseFile);
-			}
+			});
 		}
 
 		[Fact]

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -54,17 +56,110 @@ namespace pdfReducer.Tests
 		{
 			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 			Task<T> task = flow();
-			while (!task.IsCompleted)
+			DialogCloser.PumpUntil(() => task.IsCompleted);
+			return task.GetAwaiter().GetResult();
+		}
+
+		/// <summary>
+		/// Runs this thread's message loop until the condition holds, for at most 20 seconds.
+		/// </summary>
+		internal static void PumpUntil(Func<bool> condition)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!condition())
 			{
+				if (DateTime.Now > end)
+				{
+					throw new TimeoutException(string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Modal ? " (modal)" : ""))));
+				}
 				Application.DoEvents();
 				Thread.Sleep(10);
 			}
-			return task.GetAwaiter().GetResult();
+		}
+	}
+
+	/// <summary>
+	/// One thread for every WinForms test, as the program has one: under Mono, the WinForms
+	/// synchronization context posts to the thread that first used it.
+	/// </summary>
+	internal static class Gui
+	{
+		private static readonly BlockingCollection<Action> work = Gui.Start();
+
+		private static BlockingCollection<Action> Start()
+		{
+			BlockingCollection<Action> queue = new BlockingCollection<Action>();
+			Thread thread = new Thread(() =>
+			{
+				foreach (Action action in queue.GetConsumingEnumerable())
+				{
+					action();
+				}
+			});
+			thread.IsBackground = true;
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			return queue;
+		}
+
+		internal static void Run(Action test)
+		{
+			ExceptionDispatchInfo failure = null;
+			using (ManualResetEventSlim done = new ManualResetEventSlim())
+			{
+				Gui.work.Add(() =>
+				{
+					try
+					{
+						test();
+					}
+					catch (Exception ex)
+					{
+						failure = ExceptionDispatchInfo.Capture(ex);
+					}
+					done.Set();
+				});
+				done.Wait();
+			}
+			failure?.Throw();
+		}
+	}
+
+	/// <summary>
+	/// The licence state as at a fresh start: no pending key, no local list of released keys, and
+	/// the given key (if any) in license.txt beside the code. Disposing clears it again.
+	/// </summary>
+	internal sealed class LicenceFiles : IDisposable
+	{
+		// The path that the code reads: under xunit the folder has no trailing separator.
+		private static readonly string licenseFile = AppDomain.CurrentDomain.BaseDirectory + "license.txt";
+
+		internal static readonly string LocalList = Path.Combine(SettingsFolders.SettingsDirectoryPath(), "profile.settings.json");
+
+		internal LicenceFiles(string licenseKey = null)
+		{
+			this.Dispose();
+			if (licenseKey != null)
+			{
+				File.WriteAllText(LicenceFiles.licenseFile, licenseKey);
+			}
+		}
+
+		public void Dispose()
+		{
+			File.Delete(LicenceFiles.licenseFile);
+			File.Delete(LicenceFiles.LocalList);
+			typeof(LicenseManager).GetField("pendingLicenseKey", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "");
 		}
 	}
 
 	internal static class Repository
 	{
+		internal static string Text(string key)
+		{
+			return AppContext.Localizer.GetString(key, "en");
+		}
+
 		/// <summary>
 		/// The repository's root, found above the test output folder.
 		/// </summary>
