@@ -2,6 +2,7 @@ using GdPicture14;
 using pdfReducer;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -23,6 +24,11 @@ internal static class AppInfo
 	};
 
 	internal static readonly DocumentFormat[] documentFormat_0 = AppInfo.dictionary_0.Values.ToArray();
+
+	/// <summary>
+	/// The update service's base address: the newest version's text and the download lie below it.
+	/// </summary>
+	internal static readonly string UpdateServerUrl = ConfigurationManager.AppSettings["UpdateServerUrl"] ?? "https://updates.example/";
 
 	internal static AppInfo.StateChange Edition { get; private set; } = AppInfo.StateChange.Desktop;
 

@@ -86,7 +86,7 @@ namespace pdfReducer
 			WebClient webClient = new WebClient();
 			webClient.DownloadProgressChanged += OnDownloadProgressChanged;
 			webClient.DownloadFileCompleted += OnDownloadFileCompleted;
-			webClient.DownloadFileAsync(new Uri("https://updates.example/download/pdfreducerpro4.exe"), downloadedInstallerPath);
+			webClient.DownloadFileAsync(new Uri(AppInfo.UpdateServerUrl + "download/pdfreducerpro4.exe"), downloadedInstallerPath);
 		}
 
 		private void OnDownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)

@@ -87,7 +87,7 @@ public class frmNewMajorVersion : Form
 			WebClient webClient = new WebClient();
 			webClient.DownloadProgressChanged += WebClient_DownloadProgressChanged;
 			webClient.DownloadFileCompleted += WebClient_DownloadFileCompleted;
-			webClient.DownloadFileAsync(new Uri("https://www.vendor.example/download/pdfreducerpro4.exe"), installerPath);
+			webClient.DownloadFileAsync(new Uri(AppInfo.UpdateServerUrl + "download/pdfreducerpro4.exe"), installerPath);
 		}
 	}
 
