@@ -23,6 +23,12 @@ namespace pdfReducer
 			this.lbPleaseWait.Text = AppContext.Localizer.GetString("label_lbPleaseWait", AppContext.Configuration.LanguageForLocalization);
 		}
 
+		// Mono drops Close() of a modeless form while a modal dialog is active; Dispose() closes it.
+		public new void Close()
+		{
+			base.Dispose();
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
