@@ -98,8 +98,8 @@ internal static class ReducerStatusFormatter
 
     public static string GetTimestamp()
     {
-        // "r" is the RFC 1123 pattern. It takes the local time as it is, with no conversion.
-        return string.Format("{0:r}", DateTime.Now);
+        // "r" is the RFC 1123 pattern. It labels the time GMT with no conversion, so UTC is given.
+        return string.Format("{0:r}", DateTime.UtcNow);
     }
 
     public static string GetProgressMessage(PDFReducerWorkerState state)

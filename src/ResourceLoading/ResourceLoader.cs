@@ -61,6 +61,7 @@ namespace ResourceLoading
                     // loading.
                     while (enumer.MoveNext())
                         resources.Add(enumer.Key, enumer.Value);
+                    resource_set.Close();
 
                     // An empty resource set leaves nothing to apply.
                     if (resources.Count == 0)

@@ -98,6 +98,12 @@ public class frmNewMajorVersion : Form
 
 	private void WebClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
 	{
+		((WebClient)sender).Dispose();
+		btnGoToDownloadPage.Enabled = true;
+		btnNotNow.Enabled = true;
+		btnUpdateNow.Enabled = true;
+		progressBar1.Visible = false;
+		txtNewVersion.Text = AppContext.Localizer.GetString("label_txtNewVersion", AppContext.Configuration.LanguageForLocalization).Replace("[VERSION]", AppContext.Configuration.LastVersion);
 		if (!e.Cancelled && e.Error == null)
 		{
 			if (File.Exists(installerPath))

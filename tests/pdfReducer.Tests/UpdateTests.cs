@@ -70,6 +70,16 @@ namespace pdfReducer.Tests
 								Assert.Equal(new[] { Repository.Text("downloadFailed") }, closer.Seen);
 								Assert.False(AppInfo.InstallUpdateOnExit);
 								Assert.Null(AppInfo.UpdateInstallerPath);
+								// The dialog is usable again: the user can retry, go to the page or ignore it.
+								Assert.True(((Button)newVersion.Controls["btnUpdateNow"]).Enabled && ((Button)newVersion.Controls["btnNotNow"]).Enabled && ((Button)newVersion.Controls["btnGoToDownloadPage"]).Enabled);
+								using (frmNewMajorVersion newMajorVersion = new frmNewMajorVersion())
+								{
+									newMajorVersion.Show();
+									((Button)newMajorVersion.Controls["btnUpdateNow"]).PerformClick();
+									DialogCloser.PumpUntil(() => closer.Seen.Count == 3);
+									Assert.Equal(Repository.Text("downloadFailed"), closer.Seen[2]);
+									Assert.True(((Button)newMajorVersion.Controls["btnNotNow"]).Enabled);
+								}
 							}
 						}
 					}
