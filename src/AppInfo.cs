@@ -14,7 +14,7 @@ internal static class AppInfo
 	/// <summary>
 	/// The formats that the batch takes, by the short names of a format list such as "pdf|tif".
 	/// </summary>
-	internal static readonly Dictionary<string, DocumentFormat> dictionary_0 = new Dictionary<string, DocumentFormat>
+	internal static readonly Dictionary<string, DocumentFormat> DocumentFormatsByName = new Dictionary<string, DocumentFormat>
 	{
 		{ "pdf", DocumentFormat.DocumentFormatPDF },
 		{ "tif", DocumentFormat.DocumentFormatTIFF },
@@ -23,7 +23,7 @@ internal static class AppInfo
 		{ "bmp", DocumentFormat.DocumentFormatBMP }
 	};
 
-	internal static readonly DocumentFormat[] documentFormat_0 = AppInfo.dictionary_0.Values.ToArray();
+	internal static readonly DocumentFormat[] AllDocumentFormats = AppInfo.DocumentFormatsByName.Values.ToArray();
 
 	/// <summary>
 	/// The update service's base address: the newest version's text and the download lie below it.

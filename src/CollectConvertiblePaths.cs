@@ -10,7 +10,7 @@ internal static class CollectConvertiblePaths
     /// ends in ".pdf". When sourceIsDirectory is true, only paths[0] is read, so an empty array
     /// throws.
     /// </summary>
-    public static List<Tuple<string, string>> CollectConvertiblePaths2(string[] paths, bool includeSubdirectories, bool sourceIsDirectory, DocumentFormat[] allowedFormats)
+    public static List<Tuple<string, string>> Collect(string[] paths, bool includeSubdirectories, bool sourceIsDirectory, DocumentFormat[] allowedFormats)
     {
         List<Tuple<string, string>> list = new List<Tuple<string, string>>();
         if (!sourceIsDirectory)

@@ -9,9 +9,9 @@ internal static class GeneralUtilities
 {
     /// <summary>
     /// pdfOnly overrides formatList. The list is made of '|'-separated keys of
-    /// AppInfo.dictionary_0, and unknown keys are dropped. Matching is exact, with no trimming, so
-    /// "pdf | tif" looks up keys that contain spaces. Null, blank, "all", or no known key all give
-    /// AppInfo.documentFormat_0.
+    /// AppInfo.DocumentFormatsByName, and unknown keys are dropped. Matching is exact, with no
+    /// trimming, so "pdf | tif" looks up keys that contain spaces. Null, blank, "all", or no known
+    /// key all give AppInfo.AllDocumentFormats.
     /// </summary>
     public static DocumentFormat[] ParseDocumentFormats(string formatList, bool pdfOnly)
     {
@@ -25,15 +25,15 @@ internal static class GeneralUtilities
                                       {
                 '|'
                                       })
-                                      where AppInfo.dictionary_0.ContainsKey(item)
-                                      select AppInfo.dictionary_0[item]).ToArray<DocumentFormat>();
+                                      where AppInfo.DocumentFormatsByName.ContainsKey(item)
+                                      select AppInfo.DocumentFormatsByName[item]).ToArray<DocumentFormat>();
             if (array.Length == 0)
             {
-                return AppInfo.documentFormat_0;
+                return AppInfo.AllDocumentFormats;
             }
             return array;
         }
-        return AppInfo.documentFormat_0;
+        return AppInfo.AllDocumentFormats;
     }
 
     /// <summary>

@@ -80,7 +80,7 @@ namespace pdfReducer
         /// Asynchronusly Deregisters the current license
         /// </summary>
         /// <returns></returns>
-        private async Task btnDeregister()
+        private async Task DeregisterLicenseAsync()
         {
 
             if (MessageBox.Show(string.Format(AppContext.Localizer.GetString("message_DeregisterCurrentKey", AppContext.Configuration.LanguageForLocalization)), string.Format(AppContext.Localizer.GetString("Confirmation", AppContext.Configuration.LanguageForLocalization)), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
@@ -329,12 +329,12 @@ namespace pdfReducer
 
 
         /// <summary>
-        /// An async void event handler. btnDeregister catches its own exceptions, so nothing is
-        /// expected to escape here.
+        /// An async void event handler. DeregisterLicenseAsync catches its own exceptions, so
+        /// nothing is expected to escape here.
         /// </summary>
         private async void btDeregister_Click(object sender, EventArgs e)
         {
-            await this.btnDeregister();
+            await this.DeregisterLicenseAsync();
 
         }
 

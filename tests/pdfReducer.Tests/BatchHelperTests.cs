@@ -42,10 +42,10 @@ namespace pdfReducer.Tests
 		public void FolderSourceTakesTheAllowedFilesDeeperFirst()
 		{
 			string tree = this.MakeTree();
-			var all = CollectConvertiblePaths.CollectConvertiblePaths2(new[] { tree }, true, true, AppInfo.documentFormat_0);
+			var all = CollectConvertiblePaths.Collect(new[] { tree }, true, true, AppInfo.AllDocumentFormats);
 			Assert.Equal(new[] { "sub/deeper/e.pdf", "sub/c.pdf", "a.pdf", "b.pdf" }, Outputs(all).Take(2).Concat(Outputs(all).Skip(2).OrderBy(name => name)));
 			Assert.Equal(Path.Combine(tree, "sub", "deeper", "e.png"), all[0].Item1);
-			var topOnly = CollectConvertiblePaths.CollectConvertiblePaths2(new[] { tree }, false, true, new[] { DocumentFormat.DocumentFormatPDF, DocumentFormat.DocumentFormatJPEG });
+			var topOnly = CollectConvertiblePaths.Collect(new[] { tree }, false, true, new[] { DocumentFormat.DocumentFormatPDF, DocumentFormat.DocumentFormatJPEG });
 			Assert.Equal(new[] { "a.pdf" }, Outputs(topOnly));
 		}
 
@@ -54,8 +54,8 @@ namespace pdfReducer.Tests
 		{
 			string tree = this.MakeTree();
 			string[] paths = { Path.Combine(tree, "sub", "c.jpg"), Path.Combine(tree, "notes.txt"), Path.Combine(tree, "sub") };
-			Assert.Equal(new[] { "c.pdf" }, Outputs(CollectConvertiblePaths.CollectConvertiblePaths2(paths, false, false, AppInfo.documentFormat_0)));
-			Assert.Equal(new[] { "c.pdf", "sub/deeper/e.pdf", "sub/c.pdf" }, Outputs(CollectConvertiblePaths.CollectConvertiblePaths2(paths, true, false, AppInfo.documentFormat_0)));
+			Assert.Equal(new[] { "c.pdf" }, Outputs(CollectConvertiblePaths.Collect(paths, false, false, AppInfo.AllDocumentFormats)));
+			Assert.Equal(new[] { "c.pdf", "sub/deeper/e.pdf", "sub/c.pdf" }, Outputs(CollectConvertiblePaths.Collect(paths, true, false, AppInfo.AllDocumentFormats)));
 		}
 
 		[Fact]
@@ -66,9 +66,9 @@ namespace pdfReducer.Tests
 			Assert.Equal(new[] { DocumentFormat.DocumentFormatPDF }, GeneralUtilities.ParseDocumentFormats("tif|png", true));
 			foreach (string everything in new[] { "all", " ", null, "docx", "pdf | tif" })
 			{
-				Assert.Same(AppInfo.documentFormat_0, GeneralUtilities.ParseDocumentFormats(everything, false));
+				Assert.Same(AppInfo.AllDocumentFormats, GeneralUtilities.ParseDocumentFormats(everything, false));
 			}
-			Assert.Equal(5, AppInfo.documentFormat_0.Distinct().Count());
+			Assert.Equal(5, AppInfo.AllDocumentFormats.Distinct().Count());
 		}
 
 		[Fact]

@@ -101,7 +101,7 @@ namespace pdfReducer.Tests
 						DialogCloser.PumpUntil(() => closer.Seen.Count == 1);
 						DialogCloser.Run(async () =>
 						{
-							await (Task)typeof(frmLicenseInformation).GetMethod("btnDeregister", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(information, null);
+							await (Task)typeof(frmLicenseInformation).GetMethod("DeregisterLicenseAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(information, null);
 							return true;
 						});
 						Assert.Equal(new[] { Text("message_RetrieveActivationInfoFailed") + " " + Text("message_CheckInternetConnection"), Text("message_DeregisterCurrentKey"), Text("message_DeregisterFailed") + Environment.NewLine }, closer.Seen);
