@@ -12,27 +12,23 @@ internal static class AppVersion
 	public static AppVersion.VersionComparison CompareWithAppVersion(string version)
 	{
 		AppVersion.VersionComparison result = AppVersion.VersionComparison.UpToDate;
-		Tuple<int, int, int> tuple = AppVersion.ParseVersion(version);
-		Tuple<int, int, int> tuple2 = AppVersion.GetCurrentVersionParts();
-		bool flag = tuple.Item1 > tuple2.Item1;
-		if (flag)
+		Tuple<int, int, int> offered = AppVersion.ParseVersion(version);
+		Tuple<int, int, int> current = AppVersion.GetCurrentVersionParts();
+		if (offered.Item1 > current.Item1)
 		{
 			result = AppVersion.VersionComparison.MajorUpdate;
 		}
 		else
 		{
-			bool flag2 = tuple.Item1 == tuple2.Item1;
-			if (flag2)
+			if (offered.Item1 == current.Item1)
 			{
-				bool flag3 = tuple.Item2 > tuple2.Item2;
-				if (flag3)
+				if (offered.Item2 > current.Item2)
 				{
 					result = AppVersion.VersionComparison.MinorUpdate;
 				}
 				else
 				{
-					bool flag4 = tuple.Item2 == tuple2.Item2 && tuple.Item3 > tuple2.Item3;
-					if (flag4)
+					if (offered.Item2 == current.Item2 && offered.Item3 > current.Item3)
 					{
 						result = AppVersion.VersionComparison.MinorUpdate;
 					}
@@ -62,31 +58,29 @@ internal static class AppVersion
 
 	private static Tuple<int, int, int> ParseVersion(string version)
 	{
-		int item = -1;
-		int item2 = -1;
-		int item3 = -1;
-		string[] array = version.Split(new char[]
+		int major = -1;
+		int minor = -1;
+		int last = -1;
+		string[] parts = version.Split(new char[]
 		{
 			'.'
 		});
-		bool flag = array.Length >= 4;
-		if (flag)
+		if (parts.Length >= 4)
 		{
-			int.TryParse(array[0], out item);
-			int.TryParse(array[1], out item2);
-			int.TryParse(array[3], out item3);
+			int.TryParse(parts[0], out major);
+			int.TryParse(parts[1], out minor);
+			int.TryParse(parts[3], out last);
 		}
 		else
 		{
-			bool flag2 = array.Length >= 3;
-			if (flag2)
+			if (parts.Length >= 3)
 			{
-				int.TryParse(array[0], out item);
-				int.TryParse(array[1], out item2);
-				int.TryParse(array[2], out item3);
+				int.TryParse(parts[0], out major);
+				int.TryParse(parts[1], out minor);
+				int.TryParse(parts[2], out last);
 			}
 		}
-		return new Tuple<int, int, int>(item, item2, item3);
+		return new Tuple<int, int, int>(major, minor, last);
 	}
 
 	public enum VersionComparison

@@ -15,16 +15,16 @@ internal static class CollectConvertiblePaths
         List<Tuple<string, string>> list = new List<Tuple<string, string>>();
         if (!sourceIsDirectory)
         {
-            foreach (string text in paths)
+            foreach (string path in paths)
             {
-                if (File.Exists(text))
+                if (File.Exists(path))
                 {
-                    DocumentFormat documentFormatFromFileName = GdPictureDocumentUtilities.GetDocumentFormatFromFileName(text);
+                    DocumentFormat documentFormatFromFileName = GdPictureDocumentUtilities.GetDocumentFormatFromFileName(path);
                     if (ContainsFormat(allowedFormats, documentFormatFromFileName))
                     {
                         // A loose file keeps only its file name. Two inputs with the same name in
                         // different folders therefore get the same output name.
-                        list.Add(new Tuple<string, string>(text, Path.ChangeExtension(Path.GetFileName(text), ".pdf")));
+                        list.Add(new Tuple<string, string>(path, Path.ChangeExtension(Path.GetFileName(path), ".pdf")));
                     }
                 }
                 else if (includeSubdirectories)
@@ -33,7 +33,7 @@ internal static class CollectConvertiblePaths
                     // includeSubdirectories is set; otherwise it is silently skipped. The folder's
                     // own name becomes the first relative level, e.g. C:\in\scans\a.tif ->
                     // scans\a.pdf.
-                    CollectFromDirectory(list, text, Path.GetFileName(text), true, allowedFormats);
+                    CollectFromDirectory(list, path, Path.GetFileName(path), true, allowedFormats);
                 }
             }
         }
@@ -64,12 +64,12 @@ internal static class CollectConvertiblePaths
                     CollectFromDirectory(results, subdirectory, Path.Combine(relativeDirectory, Path.GetFileName(subdirectory)), true, allowedFormats);
                 }
             }
-            foreach (string text in Directory.GetFiles(directory))
+            foreach (string path in Directory.GetFiles(directory))
             {
-                documentFormatFromFileName = GdPictureDocumentUtilities.GetDocumentFormatFromFileName(text);
+                documentFormatFromFileName = GdPictureDocumentUtilities.GetDocumentFormatFromFileName(path);
                 if (ContainsFormat(allowedFormats, documentFormatFromFileName))
                 {
-                    results.Add(new Tuple<string, string>(text, Path.Combine(relativeDirectory, Path.ChangeExtension(Path.GetFileName(text), ".pdf"))));
+                    results.Add(new Tuple<string, string>(path, Path.Combine(relativeDirectory, Path.ChangeExtension(Path.GetFileName(path), ".pdf"))));
                 }
             }
         }

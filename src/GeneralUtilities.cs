@@ -76,11 +76,9 @@ internal static class GeneralUtilities
 
     public static bool IsValidEmail(string address)
     {
-        string text = null;
         // Local part and each domain label must start and end with a letter or digit, and the last
         // label has 2 to 9 letters.
-        text = "^([0-9a-zA-Z]([-\\.\\w]*[0-9a-zA-Z])*@([0-9a-zA-Z][-\\w]*[0-9a-zA-Z]\\.)+[a-zA-Z]{2,9})$";
-        return Regex.IsMatch(address, text);
+        return Regex.IsMatch(address, "^([0-9a-zA-Z]([-\\.\\w]*[0-9a-zA-Z])*@([0-9a-zA-Z][-\\w]*[0-9a-zA-Z]\\.)+[a-zA-Z]{2,9})$");
     }
 
     public static string EncodeUrlComponent(string value)
@@ -149,21 +147,20 @@ internal static class GeneralUtilities
             // Takes the exponent floor(log1024 size), e.g. 1023 -> 0 -> "BY" and 2048 -> 1 ->
             // "KB". Math.Log does not throw: size 0 gives negative infinity, which falls to "MB"
             // like any exponent above 3.
-            double num = Math.Floor(Math.Log(size, 1024.0));
-            double num2 = num;
-            if (num2 == 0.0)
+            double exponent = Math.Floor(Math.Log(size, 1024.0));
+            if (exponent == 0.0)
             {
                 result = "BY";
             }
-            else if (num2 == 1.0)
+            else if (exponent == 1.0)
             {
                 result = "KB";
             }
-            else if (num2 == 2.0)
+            else if (exponent == 2.0)
             {
                 result = "MB";
             }
-            else if (num2 != 3.0)
+            else if (exponent != 3.0)
             {
                 result = "MB";
             }
@@ -182,11 +179,11 @@ internal static class GeneralUtilities
 
     private static double SquareOf(int value)
     {
-        return Math.Pow((double)value, 2.0);
+        return Math.Pow(value, 2.0);
     }
 
     private static double CubeOf(int value)
     {
-        return Math.Pow((double)value, 3.0);
+        return Math.Pow(value, 3.0);
     }
 }

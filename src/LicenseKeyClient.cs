@@ -150,26 +150,26 @@ internal static class LicenseKeyClient
         {
             throw new ArgumentNullException("queryString");
         }
-        int num = uri.IndexOf('#');
-        string text = uri;
-        string text2 = "";
-        if (num != -1)
+        int fragmentStart = uri.IndexOf('#');
+        string uriWithoutFragment = uri;
+        string fragment = "";
+        if (fragmentStart != -1)
         {
-            text2 = uri.Substring(num);
-            text = uri.Substring(0, num);
+            fragment = uri.Substring(fragmentStart);
+            uriWithoutFragment = uri.Substring(0, fragmentStart);
         }
-        bool flag = text.IndexOf('?') != -1;
+        bool hasQuery = uriWithoutFragment.IndexOf('?') != -1;
         StringBuilder stringBuilder = new StringBuilder();
-        stringBuilder.Append(text);
+        stringBuilder.Append(uriWithoutFragment);
         foreach (KeyValuePair<string, string> item in queryString)
         {
-            stringBuilder.Append(flag ? '&' : '?');
+            stringBuilder.Append(hasQuery ? '&' : '?');
             stringBuilder.Append(Uri.EscapeDataString(item.Key));
             stringBuilder.Append('=');
             stringBuilder.Append(item.Value == null ? null : Uri.EscapeDataString(item.Value));
-            flag = true;
+            hasQuery = true;
         }
-        stringBuilder.Append(text2);
+        stringBuilder.Append(fragment);
         return stringBuilder.ToString();
     }
 }
