@@ -149,14 +149,14 @@ namespace pdfReducer
             pbTwitter.Location = new System.Drawing.Point(367, 237);
             pbTwitter.Size = new System.Drawing.Size(33, 33);
             pbTwitter.Cursor = Cursors.Hand;
-            pbTwitter.Image = (System.Drawing.Image)pdfReducer.Properties.Resources.twitter;
+            pbTwitter.Image = pdfReducer.Properties.Resources.twitter;
             pbTwitter.Name = "pbTwitter";
             pbTwitter.TabStop = false;
             pbTwitter.Click += new EventHandler(pbTwitter_Click);
             pbFacebook.Location = new System.Drawing.Point(328, 237);
             pbFacebook.Size = new System.Drawing.Size(33, 33);
             pbFacebook.Cursor = Cursors.Hand;
-            pbFacebook.Image = (System.Drawing.Image)pdfReducer.Properties.Resources.facebook;
+            pbFacebook.Image = pdfReducer.Properties.Resources.facebook;
             pbFacebook.Name = "pbFacebook";
             pbFacebook.TabStop = false;
             pbFacebook.Click += new EventHandler(pbFacebook_Click);

@@ -55,7 +55,7 @@ namespace pdfReducer
             // and deregister. The other fields keep their designer defaults.
             if (string.IsNullOrWhiteSpace(licenseKey))
             {
-                this.txtLicenseStatus.Text = string.Format(AppContext.Localizer.GetString("message_NoLicenseKey", AppContext.Configuration.LanguageForLocalization), string.Format(AppContext.Localizer.GetString("message_UpdateLicense", AppContext.Configuration.LanguageForLocalization)));
+                this.txtLicenseStatus.Text = string.Format(AppContext.Localizer.GetString("message_NoLicenseKey", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("message_UpdateLicense", AppContext.Configuration.LanguageForLocalization));
                 llbRefreshInfo.Enabled = false;
                 btDeregister.Enabled = false;
                 return;
@@ -83,7 +83,7 @@ namespace pdfReducer
         private async Task DeregisterLicenseAsync()
         {
 
-            if (MessageBox.Show(string.Format(AppContext.Localizer.GetString("message_DeregisterCurrentKey", AppContext.Configuration.LanguageForLocalization)), string.Format(AppContext.Localizer.GetString("Confirmation", AppContext.Configuration.LanguageForLocalization)), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+            if (MessageBox.Show(AppContext.Localizer.GetString("message_DeregisterCurrentKey", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("Confirmation", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             {
                 return;
             }
@@ -97,7 +97,7 @@ namespace pdfReducer
 
                 if (string.IsNullOrWhiteSpace(licenseKey))
                 {
-                    MessageBox.Show(string.Format(AppContext.Localizer.GetString("message_NoLicenseToDeregister", AppContext.Configuration.LanguageForLocalization)), AppContext.Localizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(AppContext.Localizer.GetString("message_NoLicenseToDeregister", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
 
@@ -160,14 +160,12 @@ namespace pdfReducer
                 // so the message can end in an empty line when no exception occurred.
                 if (isDeregisterSuccessful == false)
                 {
-                    MessageBox.Show(string.Format(AppContext.Localizer.GetString("message_DeregisterFailed", AppContext.Configuration.LanguageForLocalization)) + Environment.NewLine + DeregisterError, AppContext.Localizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(AppContext.Localizer.GetString("message_DeregisterFailed", AppContext.Configuration.LanguageForLocalization) + Environment.NewLine + DeregisterError, AppContext.Localizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
             catch (Exception)
             {
-                string deregisterError = "";
-
-                MessageBox.Show(string.Format(AppContext.Localizer.GetString("message_DeregisterFailedCheckInternet", AppContext.Configuration.LanguageForLocalization)) + deregisterError, AppContext.Localizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(AppContext.Localizer.GetString("message_DeregisterFailedCheckInternet", AppContext.Configuration.LanguageForLocalization), AppContext.Localizer.GetString("CriticalError", AppContext.Configuration.LanguageForLocalization), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -182,7 +180,6 @@ namespace pdfReducer
             // flag. The other getters return whatever LicenseResult holds by default.
             var license = new LicenseManager.LicenseResult();
             license.SetLicenseKey(licenseKey);
-            license.SetDeregistered(true);
             license.SetDeregistered(true);
             updateDisplay(license);
 
@@ -212,19 +209,19 @@ namespace pdfReducer
             // returns. Update stays available and deregister is turned off.
             if (state.GetActivated() && state.GetEvaluationLock() == true)
             {
-                txtLicenseStatus.Text = string.Format(AppContext.Localizer.GetString("Expired", AppContext.Configuration.LanguageForLocalization));
+                txtLicenseStatus.Text = AppContext.Localizer.GetString("Expired", AppContext.Configuration.LanguageForLocalization);
                 txtLicenseStatus.ForeColor = Color.Red;
                 btUpdateLicense.Enabled = true;
                 btDeregister.Enabled = false;
             }
             else if (state.GetValid() && AppInfo.CurrentLicenseStatus != LicenseManager.LicenseStatus.Expired)
             {
-                txtLicenseStatus.Text = string.Format(AppContext.Localizer.GetString("Valid", AppContext.Configuration.LanguageForLocalization));
+                txtLicenseStatus.Text = AppContext.Localizer.GetString("Valid", AppContext.Configuration.LanguageForLocalization);
                 txtLicenseStatus.ForeColor = Color.Green;
             }
             else
             {
-                txtLicenseStatus.Text = string.Format(AppContext.Localizer.GetString("Invalid", AppContext.Configuration.LanguageForLocalization));
+                txtLicenseStatus.Text = AppContext.Localizer.GetString("Invalid", AppContext.Configuration.LanguageForLocalization);
                 txtLicenseStatus.ForeColor = Color.Red;
                 btDeregister.Enabled = false;
             }
@@ -237,7 +234,7 @@ namespace pdfReducer
                 if (state.GetActivated())
                 {
                     allow = true;
-                    txtLicenseType.Text = string.Format(AppContext.Localizer.GetString("Evaluation", AppContext.Configuration.LanguageForLocalization));
+                    txtLicenseType.Text = AppContext.Localizer.GetString("Evaluation", AppContext.Configuration.LanguageForLocalization);
                     txtExpiration.Text = state.GetExpiryDate().ToString("dd MMM yyyy");
                     llbRefreshInfo.Enabled = false;
                     txtActivationKey.Text = "N/A";
