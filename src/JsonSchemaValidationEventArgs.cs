@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using Newtonsoft.Json.Schema;
 
 [Obsolete("JSON Schema validation has been moved to its own package. See http://www.newtonsoft.com/jsonschema for more details.")]
@@ -7,22 +6,28 @@ internal class JsonSchemaValidationEventArgs : EventArgs
 {
 	private readonly JsonSchemaException validationException;
 
-	[SpecialName]
-	public JsonSchemaException get_ValidationException()
+	public JsonSchemaException ValidationException
 	{
-		return validationException;
+		get
+		{
+			return validationException;
+		}
 	}
 
-	[SpecialName]
-	public string get_Path()
+	public string Path
 	{
-		return validationException.Path;
+		get
+		{
+			return validationException.Path;
+		}
 	}
 
-	[SpecialName]
-	public string get_Message()
+	public string Message
 	{
-		return validationException.Message;
+		get
+		{
+			return validationException.Message;
+		}
 	}
 
 	internal JsonSchemaValidationEventArgs(JsonSchemaException ex)

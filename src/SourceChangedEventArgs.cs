@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Both values are fixed at construction and never reassigned. Source is not null-checked.
@@ -10,16 +9,20 @@ internal class SourceChangedEventArgs : EventArgs
 
 	private readonly ChangeContext context;
 
-	[SpecialName]
-	public object get_Source()
+	public object Source
 	{
-		return source;
+		get
+		{
+			return source;
+		}
 	}
 
-	[SpecialName]
-	public ChangeContext get_Context()
+	public ChangeContext Context
 	{
-		return context;
+		get
+		{
+			return context;
+		}
 	}
 
 	public SourceChangedEventArgs(object source, ChangeContext context)
