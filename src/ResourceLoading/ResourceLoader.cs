@@ -68,7 +68,7 @@ namespace ResourceLoading
                         return;
 
                     FieldInfo[] fields;
-                    int num;
+                    int field_count;
                     Type type;
 
                     // For components, fields from every class between the object's type and
@@ -76,14 +76,14 @@ namespace ResourceLoading
                     // too.
                     if (p_object is Component)
                     {
-                        num = 0;
+                        field_count = 0;
                         type = object_type;
                         // First pass only counts fields so the array can be sized exactly; the
                         // second pass fills it in the same order.
                         while (type != null)
                         {
-                            FieldInfo[] fields2 = type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                            num = num + fields2.Length;
+                            FieldInfo[] declared_fields = type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                            field_count = field_count + declared_fields.Length;
                             type = type.BaseType;
                             // Stops before Component so its own fields, and those of its bases,
                             // are never treated as resource targets.
@@ -92,16 +92,16 @@ namespace ResourceLoading
                                 break;
                             }
                         }
-                        fields = new FieldInfo[num];
+                        fields = new FieldInfo[field_count];
                         type = object_type;
-                        num = 0;
+                        field_count = 0;
                         while (type != null)
                         {
-                            FieldInfo[] fields3 = type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                            for (int j = 0; j < fields3.Length; j++)
+                            FieldInfo[] declared_fields = type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                            for (int j = 0; j < declared_fields.Length; j++)
                             {
-                                fields[num] = fields3[j];
-                                num++;
+                                fields[field_count] = declared_fields[j];
+                                field_count++;
                             }
                             type = type.BaseType;
                             if (type == typeof(Component))
