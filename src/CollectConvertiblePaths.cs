@@ -56,7 +56,6 @@ internal static class CollectConvertiblePaths
         // already added stay, and a failure in a subfolder is caught inside that call.
         try
         {
-            DocumentFormat documentFormatFromFileName;
             if (recursive)
             {
                 foreach (string subdirectory in Directory.GetDirectories(directory))
@@ -66,7 +65,7 @@ internal static class CollectConvertiblePaths
             }
             foreach (string path in Directory.GetFiles(directory))
             {
-                documentFormatFromFileName = GdPictureDocumentUtilities.GetDocumentFormatFromFileName(path);
+                DocumentFormat documentFormatFromFileName = GdPictureDocumentUtilities.GetDocumentFormatFromFileName(path);
                 if (ContainsFormat(allowedFormats, documentFormatFromFileName))
                 {
                     results.Add(new Tuple<string, string>(path, Path.Combine(relativeDirectory, Path.ChangeExtension(Path.GetFileName(path), ".pdf"))));
